@@ -141,6 +141,9 @@ public class Move : MonoBehaviour
             // here, while the delta written below is in degrees.
             if (Math.Abs(delta_f) < SwitchValue) {
                 SliderValue = 4;
+                // t ends at abs(x_f), so a step of 0.08 that would pass it cannot carry the body
+                // past the target and over the 0.05 stop window.
+                t = Math.Min(t, Math.Abs(x_f));
                 if (x_f > 0) {
                     // In this branch x runs at the same value as t, and x_f > 0 is the end value
                     // of t. The terms are scaled by x_f^-6 and cos(delta_f)^-3, so x_f = 0 would

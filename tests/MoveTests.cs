@@ -46,16 +46,18 @@ public class MoveTests
     }
 
     [Theory]
-    [InlineData(10, 5)]
-    [InlineData(-10, -5)]
-    public void LateralPathStopsAtTheTarget(double x_f, double u_1)
+    [InlineData(10, 0.3, 5)]
+    [InlineData(-10, 0.3, -5)]
+    // A step of t (0.08) that would pass over the 0.05 stop window on a steep path.
+    [InlineData(10.04, 0.9, 5)]
+    public void LateralPathStopsAtTheTarget(double x_f, double delta_f, double u_1)
     {
-        GameObject body = Scene.Load(0, x_f, 3, 0.3, 0.1);
+        GameObject body = Scene.Load(0, x_f, 3, delta_f, 0.1);
 
         RunToStop(body);
 
         AssertDrawnAt(body, -x_f, 3, 0.05);
-        Assert.Equal(Degrees(0.3), Yaw(body), 0.05);
+        Assert.Equal(Degrees(delta_f), Yaw(body), 0.05);
         Assert.Equal(u_1, Move.u_1);
     }
 
