@@ -60,8 +60,7 @@ public class Move : MonoBehaviour
         // The body starts at the internal origin, with the same height of 2 that OnGUI uses.
         this.transform.SetPositionAndRotation(position, Quaternion.Euler(0, (float)delta_i, 0));
         
-        Vector3 SteerPos = new Vector3(sw.transform.position.x, sw.transform.position.y, sw.transform.position.z);
-        sw.transform.SetPositionAndRotation(SteerPos, Quaternion.Euler(10 * (float)alpha_i, (float)delta_i, 0));
+        sw.transform.SetPositionAndRotation(sw.transform.position, Quaternion.Euler(10 * (float)alpha_i, (float)delta_i, 0));
         
     }
 
@@ -82,11 +81,10 @@ public class Move : MonoBehaviour
         Vector3 position = new Vector3((float)-x, 2, (float)y);
         this.transform.SetPositionAndRotation(position, Quaternion.Euler(0, (float)delta, 0));
 
-        Vector3 SteerPos = new Vector3(sw.transform.position.x, sw.transform.position.y, sw.transform.position.z);
         // The steering part pitches by -2 times alpha degrees and yaws with the body. Start uses
         // +10 times alpha_i instead, so the first drawn frame can differ from the initial pose
         // whenever alpha_i is non-zero.
-        sw.transform.SetPositionAndRotation(SteerPos, Quaternion.Euler(-2 * (float)alpha, (float)delta, 0));
+        sw.transform.SetPositionAndRotation(sw.transform.position, Quaternion.Euler(-2 * (float)alpha, (float)delta, 0));
 
     }
 
