@@ -125,7 +125,7 @@ public class Move : MonoBehaviour
     /// NumericalPose writes the pose at parameter t for the mode chosen by Met: x and y in the
     /// internal frame, and delta and alpha in degrees. It also writes the plotted inputs u_1 and
     /// u_2, plus this mode's SliderValue and GraphTime. A Met outside 0-3 changes nothing, so t
-    /// never advances and Graph stays false.
+    /// never advances.
     /// </summary>
     void NumericalPose(double t)
     {   // The transvers case
